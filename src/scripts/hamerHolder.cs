@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class hamerHolder : MonoBehaviour
+{
+    public Transform hamerDetect;
+    public Transform hamerHold;
+    public float rayDist;
+    bool isHolding;
+
+    void Update()
+    {
+        RaycastHit2D hit = Physics2D.Raycast(hamerDetect.position, Vector2.right * transform.localScale, rayDist);
+
+        if(hit.collider != null && hit.collider.tag == "hamer")
+        {
+            if(Input.GetKey(KeyCode.T))
+            {
+                isHolding = true;
+            }
+            else if(Input.GetKey(KeyCode.A))
+            {
+                isHolding = false;
+                hit.collider.gameObject.transform.parent = null;
+                hit.collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
+            }
+        }
+
+        if(isHolding && hit.collider != null)
+        {
+            hit.collider.gameObject.transform.parent = hamerHold;
+            hit.collider.gameObject.transform.position = hamerHold.position;
+            hit.collider.gameObject.transform.eulerAngles = new Vector3(0,0, 0);
+            hit.collider.GetComponent<Rigidbody2D>().isKinematic = true;
+        }
+    }
+}
