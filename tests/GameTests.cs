@@ -1,0 +1,66 @@
+using System.IO;
+using Xunit;
+
+public class GameTests
+{
+    const string Carry = "Horizontal=1 *10\nT\n";
+
+    static string[] Play(string input)
+    {
+        StringWriter output = new StringWriter();
+        Program.Run(new StringReader(input), output);
+        return output.ToString().Split('\n');
+    }
+
+    [Fact]
+    public void CameraEasesAfterTheWalkingPlayer()
+    {
+        Assert.Contains("facing=0 speed=4.97 camera=(0.33,0.00)", Play("Horizontal=1 *10")[0]);
+    }
+
+    [Fact]
+    public void FacesHisWayAndJumpsOnlyFromTheGround()
+    {
+        Assert.Contains("player=(-0.45,0.24) grounded=False climbing=False platform=solid facing=180", Play("Horizontal=-1 *5\nJump\nJump")[2]);
+    }
+
+    [Fact]
+    public void ClimbsTheLadderBetweenTwoEs()
+    {
+        string[] lines = Play("E\nHorizontal=-1 *40\nE\nVertical=1 Horizontal=1 *5\nE\nE\nVertical=1 *30");
+        Assert.Contains("climbing=False", lines[0]);
+        Assert.Contains("player=(-3.99,0.36) grounded=True climbing=True platform=trigger", lines[3]);
+        Assert.Contains("climbing=False platform=solid", lines[4]);
+        Assert.Contains("player=(-4.00,3.41) grounded=False climbing=False platform=solid", lines[6]);
+    }
+
+    [Fact]
+    public void CarriesTheHammerUntilDropped()
+    {
+        string[] lines = Play("T\n" + Carry + "Horizontal=1 *5\nA\nHorizontal=-1 *5");
+        Assert.Contains("hammer=(4.00,0.00)", lines[0]);
+        Assert.Contains("hammer=(2.35,0.30)", lines[3]);
+        Assert.Matches(@"player=\(1.13,.* hammer=\(2.41,0.30\)", lines[5]);
+    }
+
+    [Fact]
+    public void FourHitsInContactBreakTheBoxThenTheServer()
+    {
+        string[] lines = Play(Carry + "Horizontal=1 *70\nMouse1 *2\n *150\nHorizontal=-1 *30\nHorizontal=1 *30\nMouse1 *3\n *150\nMouse1\n *150\nHorizontal=1 *50\nMouse1 *4\n\n");
+        Assert.Contains("box=True", lines[8]);
+        Assert.Contains("box=False serv=True door=True servBroken=False", lines[10]);
+        Assert.Contains("serv=False door=True servBroken=True", lines[13]);
+    }
+
+    [Fact]
+    public void TeleportLeadsToTheOtherSceneWithTheHammerBeside()
+    {
+        Assert.Matches(@"^Level2 player=\(-7.15,0.00\) .* hammer=\(-7.00,0.00\) box=True serv=True door=True", Play(Carry + "Horizontal=1 *172")[2]);
+    }
+
+    [Fact]
+    public void DoorIsGoneInASceneStartedAfterTheServerBroke()
+    {
+        Assert.Matches("^Level2 .* door=False", Play(Carry + "Horizontal=1 *120\nMouse1 *4\n *150\nHorizontal=1 *50")[5]);
+    }
+}
