@@ -1,4 +1,4 @@
-// Does the engine's part: builds the scene, runs a frame a typed line, prints the state.
+// Does the engine's part for the scripts (see README.md).
 using System;
 using System.IO;
 using System.Linq;
@@ -61,7 +61,6 @@ public class Program
         return t;
     }
 
-    // What Unity's scene files hold: both scenes share it; the teleport leads to the other.
     static void Build(string name)
     {
         Engine.Clear();
@@ -75,11 +74,10 @@ public class Program
         (holder.hamerDetect, holder.hamerHold, holder.rayDist) = (Child(0.6f, 0), Child(1, 0.3f), 1);
         cam = Make("", 0, 0);
         CameraFollow follow = cam.AddComponent<CameraFollow>();
-        (follow.king, follow.timeOffset, follow.posOffset) = (player, 0.2f, new Vector3(0, 0, -10));
-        hammer = Make("hamer", 0, 0, 0.5f, 0.5f);
+        (follow.king, follow.timeOffset, follow.posOffset) = (player, 0.2f, new Vector3(0, 1, -10));
+        hammer = Make("hamer", 0, 0, 3.5f, 3.5f, true);
+        hammer.AddComponent<BoxCollider2D>().size = new(0.5f, 0.5f);
         hammer.AddComponent<Rigidbody2D>();
-        BoxCollider2D reach = hammer.AddComponent<BoxCollider2D>();
-        (reach.isTrigger, reach.size) = (true, new Vector2(3.5f, 3.5f));
         hamerStart smash = hammer.AddComponent<hamerStart>();
         (smash.hamer, smash.pdata) = (hamer, pdata);
         box = Make("box", 9, 0, 1);

@@ -6,20 +6,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class Object
-    {
-        public static implicit operator bool(Object o) => o != null;
-    }
-
     public class CreateAssetMenuAttribute : Attribute
     {
     }
 
-    public class ScriptableObject : Object
+    public class ScriptableObject
     {
     }
 
-    public class GameObject : Object
+    public class GameObject
     {
         public static List<GameObject> all = new();
         public List<Component> components = new();
@@ -45,13 +40,14 @@ namespace UnityEngine
         }
     }
 
-    public class Component : Object
+    public class Component
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public bool CompareTag(string t) => tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public static implicit operator bool(Component c) => c != null;
     }
 
     public class MonoBehaviour : Component
@@ -205,7 +201,7 @@ namespace UnityEngine
         }
     }
 
-    // The frame loop, as Unity runs it.
+    // The frame loop; as in Unity, a script's exception is logged.
     public static class Engine
     {
         static HashSet<MonoBehaviour> started = new();
@@ -224,7 +220,14 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour s in scripts.Where(s => s.gameObject.activeSelf))
             {
-                s.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(s, args);
+                try
+                {
+                    s.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(s, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Console.Error.WriteLine(e.InnerException.Message);
+                }
             }
         }
 
