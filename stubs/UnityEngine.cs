@@ -210,6 +210,7 @@ namespace UnityEngine
         public static void Clear()
         {
             GameObject.all.Clear();
+            started.Clear();
             touching.Clear();
             SceneManagement.SceneManager.sceneToLoad = null;
         }
