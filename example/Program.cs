@@ -86,7 +86,7 @@ public class Program
         door.AddComponent<doorScript>().pdata = pdata;
         platform = Make("", -4, 1.5f, 2, 0.2f).GetComponent<BoxCollider2D>();
         Make("", -4, 0.5f, 1, 2, true).AddComponent<Ladder>().platform = platform;
-        TpScean tp = Make("", 18, 0.9f, 1, 1, true).AddComponent<TpScean>();
+        TpScean tp = Make("", 18, 0, 1, 1, true).AddComponent<TpScean>();
         (tp.sceanToLoad, tp.newPlayerPos, tp.pdata, tp.hamer) = (name == "Level1" ? "Level2" : "Level1", new Vector2(-8, 0), pdata, hamer);
     }
 }

@@ -60,13 +60,16 @@ namespace UnityEngine
         Vector3 offset;
         public Vector3 eulerAngles;
         public Quaternion rotation;
-        public Vector3 localScale = new(1, 1, 1);
+        public Vector3 right => new(eulerAngles.y == 180 ? -1 : 1, 0, 0);
 
+        // A child turns with its parent, which turns only about y, by 0 or 180.
         public Vector3 position
         {
-            get => parentTransform ? parentTransform.position + offset : offset;
-            set => offset = parentTransform ? value - parentTransform.position : value;
+            get => parentTransform ? parentTransform.position + parentTransform.Turn(offset) : offset;
+            set => offset = parentTransform ? parentTransform.Turn(value - parentTransform.position) : value;
         }
+
+        Vector3 Turn(Vector3 v) => new(v.x * right.x, v.y, v.z * right.x);
 
         public Transform parent
         {
@@ -78,9 +81,7 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public static Vector2 right => new(1, 0);
         public Vector2(float x, float y) => (this.x, this.y) = (x, y);
-        public static Vector2 operator *(Vector2 a, Vector2 b) => new(a.x * b.x, a.y * b.y);
         public static implicit operator Vector2(Vector3 v) => new(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
     }
@@ -201,7 +202,7 @@ namespace UnityEngine
         }
     }
 
-    // The frame loop; as in Unity, a script's exception is logged.
+    // The frame loop.
     public static class Engine
     {
         static HashSet<MonoBehaviour> started = new();
@@ -221,14 +222,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour s in scripts.Where(s => s.gameObject.activeSelf))
             {
-                try
-                {
-                    s.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(s, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Console.Error.WriteLine(e.InnerException.Message);
-                }
+                s.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(s, args);
             }
         }
 

@@ -21,7 +21,7 @@ public class GameTests
     [Fact]
     public void FacesHisWayAndJumpsOnlyFromTheGround()
     {
-        Assert.Matches(@"\(-0.45,0.24\) grounded=False.* facing=180", Play("Horizontal=-1 *5\nJump\nJump")[2]);
+        Assert.Matches(@"\(-0.48,0.36\) grounded=False.* facing=180", Play("Horizontal=-1 *5\nJump\n\nJump\n\n")[4]);
     }
 
     [Fact]
@@ -37,10 +37,11 @@ public class GameTests
     [Fact]
     public void CarriesTheHammerUntilDropped()
     {
-        string[] lines = Play("T\n" + Carry + "Horizontal=1 *5\nA\nHorizontal=-1 *5");
+        string[] lines = Play("T\n" + Carry + "Horizontal=1 *5\nA\nHorizontal=-1 *5\nHorizontal=1 *50\nHorizontal=-1 *4\nT");
         Assert.Contains("hammer=(4.00,0.00)", lines[0]);
         Assert.Contains("hammer=(2.35,0.30)", lines[3]);
         Assert.Matches(@"player=\(1.13,.* hammer=\(2.41,0.30\)", lines[5]);
+        Assert.Matches(@"player=\(5.67,.* facing=180 .* hammer=\(4.67,0.30\)", lines[8]);
     }
 
     [Fact]

@@ -61,16 +61,19 @@ public class PlayerMovement : MonoBehaviour
         }
     }
 
+    void Update()
+    {
+        if(Input.GetButtonDown("Jump") && isGrounded)
+        {
+            isJumping = true;
+        }
+    }
+
     void FixedUpdate()
     {
         isGrounded = Physics2D.OverlapArea(groundCheckLeft.position, groundCheckRight.position);
         float horizontalMovement = Input.GetAxis("Horizontal") * moveSpeed * Time.deltaTime;
         float verticalMovement = Input.GetAxis("Vertical") * moveSpeed * Time.deltaTime;
-
-        if(Input.GetButtonDown("Jump") && isGrounded)
-        {
-            isJumping = true;
-        }
 
         movePlayer(horizontalMovement, verticalMovement);
 

@@ -9,7 +9,7 @@ public class hamerHolder : MonoBehaviour
 
     void Update()
     {
-        RaycastHit2D hit = Physics2D.Raycast(hamerDetect.position, Vector2.right * transform.localScale, rayDist);
+        RaycastHit2D hit = Physics2D.Raycast(hamerDetect.position, transform.right, rayDist);
 
         if(hit.collider != null && hit.collider.tag == "hamer")
         {
@@ -25,7 +25,7 @@ public class hamerHolder : MonoBehaviour
             }
         }
 
-        if(isHolding && hit.collider != null)
+        if(isHolding && hit.collider != null && hit.collider.tag == "hamer")
         {
             hit.collider.gameObject.transform.parent = hamerHold;
             hit.collider.gameObject.transform.position = hamerHold.position;
