@@ -29,7 +29,7 @@ public class hamerHolder : MonoBehaviour
         {
             hit.collider.gameObject.transform.parent = hamerHold;
             hit.collider.gameObject.transform.position = hamerHold.position;
-            hit.collider.gameObject.transform.eulerAngles = new Vector3(0,0, 0);
+            hit.collider.gameObject.transform.eulerAngles = Vector3.zero;
             hit.collider.GetComponent<Rigidbody2D>().isKinematic = true;
         }
     }
