@@ -8,8 +8,8 @@ public class hamerStart : MonoBehaviour
     public float shake_intensity = 0.3f;
     bool inBox;
     bool inServ;
-    int hited;
-    Collider2D box;
+    int hits;
+    Collider2D target;
     Vector3 originPosition;
     Quaternion originRotation;
     float temp_shake_intensity = 0;
@@ -25,12 +25,12 @@ public class hamerStart : MonoBehaviour
         if(collision.CompareTag("box") && !collision.isTrigger)
         {
             inBox = true;
-            box = collision;
+            target = collision;
         }
         if(collision.CompareTag("serv") && !collision.isTrigger)
         {
             inServ = true;
-            box = collision;
+            target = collision;
         }
     }
 
@@ -39,15 +39,15 @@ public class hamerStart : MonoBehaviour
         if(collision.CompareTag("box") && !collision.isTrigger)
         {
             inBox = false;
-            hited = 0;
-            box = null;
+            hits = 0;
+            target = null;
         }
 
         if(collision.CompareTag("serv") && !collision.isTrigger)
         {
             inServ = false;
-            hited = 0;
-            box = null;
+            hits = 0;
+            target = null;
         }
     }
 
@@ -71,18 +71,18 @@ public class hamerStart : MonoBehaviour
             temp_shake_intensity -= shake_decay;
         }
 
-        if(hited < 4) 
+        if(hits < 4) 
         {
             if((inBox || inServ) && Input.GetMouseButtonUp(1))
             {
                 Shake();
-                hited ++;
+                hits ++;
             }
 
         }
-        else if (box != null)
+        else if (target != null)
         {
-            box.gameObject.SetActive(false);
+            target.gameObject.SetActive(false);
             if(inServ)
             {
                 pdata.isServBreak = true;
